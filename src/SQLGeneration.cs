@@ -252,6 +252,8 @@ namespace SQLGeneration {
         private System.Windows.Forms.MenuItem menuItem16;
         private System.Windows.Forms.MenuItem menuItem17;
         private System.Windows.Forms.MenuItem menuItem18;
+        private System.Windows.Forms.MenuItem menuItemConnectServer;
+        private System.Windows.Forms.MenuItem menuItemCutConection;
         private System.Windows.Forms.ContextMenu contextMenu2;
         private System.Windows.Forms.MenuItem MarkCurentLine;
         private System.Windows.Forms.MenuItem UnMarkCurrentLine;
@@ -333,6 +335,8 @@ namespace SQLGeneration {
             this.menuItem16 = new System.Windows.Forms.MenuItem();
             this.menuItem17 = new System.Windows.Forms.MenuItem();
             this.menuItem18 = new System.Windows.Forms.MenuItem();
+            this.menuItemConnectServer = new System.Windows.Forms.MenuItem();
+            this.menuItemCutConection = new System.Windows.Forms.MenuItem();
             this.menuItem5 = new System.Windows.Forms.MenuItem();
             this.menuItemHelp = new System.Windows.Forms.MenuItem();
             this.menuItem6 = new System.Windows.Forms.MenuItem();
@@ -973,7 +977,9 @@ namespace SQLGeneration {
             this.menuItem14.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                 this.menuItem16,
                 this.menuItem17,
-                this.menuItem18});
+                this.menuItem18,
+                this.menuItemConnectServer,
+                this.menuItemCutConection});
             this.menuItem14.Text = "ログイン情報履歴(&N)";
             // 
             // menuItem16
@@ -994,6 +1000,18 @@ namespace SQLGeneration {
             this.menuItem18.Index = 2;
             this.menuItem18.Text = "履歴クリア(&)";
             this.menuItem18.Click += new System.EventHandler(this.menuItem18_Click);
+            // 
+            // menuItemConnectServer
+            // 
+            this.menuItemConnectServer.Index = 3;
+            this.menuItemConnectServer.Text = "接続(&C)";
+            this.menuItemConnectServer.Click += new System.EventHandler(this.menuItemConnectServer_Click);
+            // 
+            // menuItemCutConection
+            // 
+            this.menuItemCutConection.Index = 4;
+            this.menuItemCutConection.Text = "切断(&X)";
+            this.menuItemCutConection.Click += new System.EventHandler(this.menuItemCutConection_Click);
             // 
             // menuItem5
             // 
@@ -2261,7 +2279,7 @@ namespace SQLGeneration {
 
         /// <summary>
         /// Copies the selected grid rows as comma-separated text with a column header line. With no
-        /// rows selected, only the current cell's ToString text is copied.
+        /// rows selected, only the current cell's value is copied.
         /// </summary>
         private void menuItem8_Click(object sender, System.EventArgs e)
         {
@@ -2288,7 +2306,7 @@ namespace SQLGeneration {
                 }
             }
             if (chosecount == 0) {
-                resultrow = dataGrid1.CurrentCell.ToString();
+                resultrow = dataGrid1[dataGrid1.CurrentCell].ToString();
             }
             Clipboard.SetDataObject(resultrow);
 
@@ -2787,7 +2805,7 @@ namespace SQLGeneration {
 
                     newProcess = new Process();
                     newProcess.StartInfo.FileName = EditorEXE;
-                    newProcess.StartInfo.Arguments = StartDir + "\\$SQLGenerationTemp.sql";
+                    newProcess.StartInfo.Arguments = Path.Combine(StartDir, "$SQLGenerationTemp.sql");
                     newProcess.StartInfo.UseShellExecute = true;
                     newProcess.StartInfo.CreateNoWindow = true;
                     newProcess.Start();
@@ -3081,18 +3099,18 @@ namespace SQLGeneration {
             RegistryKey LoginData = SQLGeneration.CreateSubKey("LoginData");
             if (LoginData != null) {
                 string name;
-                LoginData.DeleteValue("DataBaseNameNum");
+                LoginData.DeleteValue("DataBaseNameNum", false);
                 for (int i = 0; i < DBNameNumAtReg; i++) {
                     name = "DataBasename" + i.ToString();
-                    LoginData.DeleteValue(name);
+                    LoginData.DeleteValue(name, false);
                     name = "UserID" + i.ToString();
-                    LoginData.DeleteValue(name);
+                    LoginData.DeleteValue(name, false);
                     name = "PassWard" + i.ToString();
-                    LoginData.DeleteValue(name);
+                    LoginData.DeleteValue(name, false);
                 }
-                LoginData.DeleteValue("CurrentDataBasename");
-                LoginData.DeleteValue("CurrentUserID");
-                LoginData.DeleteValue("CurrentPassWard");
+                LoginData.DeleteValue("CurrentDataBasename", false);
+                LoginData.DeleteValue("CurrentUserID", false);
+                LoginData.DeleteValue("CurrentPassWard", false);
                 DBNameNumAtReg = 0;
             }
             LoginData.Close();
@@ -3145,7 +3163,9 @@ namespace SQLGeneration {
 
             // The list can ask to draw index -1 when it is empty; nothing is drawn then.
             if (e.Index >= 0) {
-                if ((bool)MarkList[e.Index] == true) {
+                // An item that has no MarkList entry yet is drawn unmarked; the entry added
+                // next is always false.
+                if (e.Index < MarkList.Count && (bool)MarkList[e.Index] == true) {
                     myanyone = Brushes.Red;
                 } else if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
                     myanyone = SystemBrushes.HighlightText;
