@@ -2500,7 +2500,8 @@ namespace SQLGeneration {
         {
             if (e.Control == true) {
                 // 45 is Insert and 67 is C, so Ctrl+Insert and Ctrl+C both copy.
-                if (e.KeyValue == 45 || e.KeyValue == 67) {
+                // KeyCode, not KeyValue: under Mono KeyValue keeps the Ctrl bit.
+                if ((int)e.KeyCode == 45 || (int)e.KeyCode == 67) {
                     if (menuItem8.Enabled) {
                         menuItem8_Click(sender, e);
                     }
@@ -2614,7 +2615,7 @@ namespace SQLGeneration {
         {
             if (e.Control == true) {
                 // 65 is A: Ctrl+A selects all text in the box.
-                if (e.KeyValue == 65) {
+                if ((int)e.KeyCode == 65) {
                     CommandContent.SelectAll();
                 }
             }
@@ -2712,7 +2713,7 @@ namespace SQLGeneration {
         private void listBoxCommand_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.Control == true) {
-                switch (e.KeyValue) {
+                switch ((int)e.KeyCode) {
                     case 45: case 67:// Ctrl+C,Ctrl+Insert:Copy
                         if (menuItemListCopy.Enabled) {
                             menuItemListCopy_Click(sender, e);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -41,7 +42,8 @@ namespace SQLGeneration.Tests {
             try {
                 return m.Invoke(Form, args);
             } catch (TargetInvocationException e) {
-                throw e.InnerException;
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 
@@ -81,11 +83,26 @@ namespace SQLGeneration.Tests {
             Click("buttonExeImedinata_Click");
         }
 
+        /// <summary>
+        /// Logged in as sqlgen with the success box off and a new table ORDERS; the table goes
+        /// when the test ends, as nothing commits its creation.
+        /// </summary>
+        public static FormHost WithOrders() {
+            FormHost host = new FormHost();
+            host.Login();
+            host.Set("NotDisPlayFinshSQLMsgNext", "1");
+            host.Get<CheckBox>("checkBoxEXEAndAdd2List").Checked = false;
+            host.Run("create table orders (id integer not null, item varchar(20))");
+            return host;
+        }
+
+        public System.Data.DataTable Shown { get { return (System.Data.DataTable)Get<DataGrid>("dataGrid1").DataSource; } }
+
         public string LastBox { get { return Boxes.Count == 0 ? "" : Boxes[Boxes.Count - 1]; } }
 
         private void AnswerBox(object sender, EventArgs e) {
             foreach (Form box in Application.OpenForms.Cast<Form>().ToList()) {
-                if (box == Form || !box.Visible) {
+                if (box is SQLGeneration || !box.Visible) {
                     continue;
                 }
                 object answer = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.No;
@@ -111,7 +128,12 @@ namespace SQLGeneration.Tests {
         }
 
         private static T Inner<T>(object owner, string field) {
-            return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            for (Type type = owner.GetType(); ; type = type.BaseType) {
+                FieldInfo found = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic);
+                if (found != null) {
+                    return (T)found.GetValue(owner);
+                }
+            }
         }
 
         public void Dispose() {
