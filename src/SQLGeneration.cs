@@ -3045,14 +3045,20 @@ namespace SQLGeneration {
         /// </summary>
         private void DataBasename_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            UserName.Text = (string)UserName.Items[DataBasename.SelectedIndex];
-            PasswardName.Text = (string)PassWordHis[DataBasename.SelectedIndex];
+            // Removing the selected entry (menuItem17_Click) leaves no selection to fill from.
+            if (DataBasename.SelectedIndex >= 0) {
+                UserName.Text = (string)UserName.Items[DataBasename.SelectedIndex];
+                PasswardName.Text = (string)PassWordHis[DataBasename.SelectedIndex];
+            }
         }
 
         private void UserName_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            DataBasename.Text = (string)DataBasename.Items[UserName.SelectedIndex];
-            PasswardName.Text = (string)PassWordHis[UserName.SelectedIndex];
+            // Removing the selected entry (menuItem17_Click) leaves no selection to fill from.
+            if (UserName.SelectedIndex >= 0) {
+                DataBasename.Text = (string)DataBasename.Items[UserName.SelectedIndex];
+                PasswardName.Text = (string)PassWordHis[UserName.SelectedIndex];
+            }
         }
 
         private void menuItem16_Click(object sender, System.EventArgs e)
