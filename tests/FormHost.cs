@@ -37,6 +37,16 @@ namespace SQLGeneration.Tests {
             Application.DoEvents();
         }
 
+        /// <summary>A file in the temp folder, written in Shift-JIS when lines are given.</summary>
+        public static string TempFile(string name, params string[] lines) {
+            string path = Path.Combine(Path.GetTempPath(), name);
+            File.Delete(path);
+            if (lines.Length > 0) {
+                File.WriteAllLines(path, lines, System.Text.Encoding.GetEncoding("Shift-JIS"));
+            }
+            return path;
+        }
+
         public object Call(string method, params object[] args) {
             MethodInfo m = typeof(SQLGeneration).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic);
             try {

@@ -34,15 +34,6 @@ namespace SQLGeneration.Tests {
             }
         }
 
-        private static string TempFile(string name, params string[] lines) {
-            string path = Path.Combine(Path.GetTempPath(), name);
-            File.Delete(path);
-            if (lines.Length > 0) {
-                File.WriteAllLines(path, lines, ShiftJis);
-            }
-            return path;
-        }
-
         [Fact]
         public void AddPlacesAfterSelectionAppendsSemicolonAndTurnsDescIntoQuery() {
             using (FormHost host = new FormHost()) {
@@ -150,8 +141,8 @@ namespace SQLGeneration.Tests {
 
         [Fact]
         public void FilesAreReadJoiningLinesUpToSemicolonAndSavedInShiftJis() {
-            string source = TempFile("open.sql", "select *", "  from 表 ;", "", "commit;", "trailing");
-            string saved = TempFile("saved.sql");
+            string source = FormHost.TempFile("open.sql", "select *", "  from 表 ;", "", "commit;", "trailing");
+            string saved = FormHost.TempFile("saved.sql");
             using (FormHost host = new FormHost()) {
                 host.Answers.Enqueue(source);
                 host.Click("menuItem2_Click");
@@ -178,7 +169,7 @@ namespace SQLGeneration.Tests {
 
         [Fact]
         public void DroppedFilesAddOneItemPerLine() {
-            string dropped = TempFile("dropped.sql", "select 1 from 表;", "commit;");
+            string dropped = FormHost.TempFile("dropped.sql", "select 1 from 表;", "commit;");
             using (FormHost host = new FormHost()) {
                 DataObject data = new DataObject(DataFormats.FileDrop, new[] { dropped, dropped });
                 host.Call("listBoxCommand_DragDrop", host.Form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
@@ -190,7 +181,7 @@ namespace SQLGeneration.Tests {
 
         [Fact]
         public void ExternalEditorEditsTheTempFileAndListReloads() {
-            string editor = TempFile("editor.exe", "#!/bin/sh", "echo \"$1\" > \"$1.arg\"", "sleep 1", "echo 'select 2 from dual;' >> \"$1\"");
+            string editor = FormHost.TempFile("editor.exe", "#!/bin/sh", "echo \"$1\" > \"$1.arg\"", "sleep 1", "echo 'select 2 from dual;' >> \"$1\"");
             Process.Start("chmod", "+x " + editor).WaitForExit();
             string temp = Path.Combine(FormHost.StartDir, "$SQLGenerationTemp.sql");
             using (FormHost host = new FormHost()) {

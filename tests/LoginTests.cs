@@ -71,7 +71,7 @@ namespace SQLGeneration.Tests {
                 Assert.Single(host.Get<ComboBox>("UserName").Items);
                 host.Click("menuItem18_Click");
                 Assert.Empty(host.Get<ComboBox>("UserName").Items);
-                Assert.Empty(LoginData().GetValueNames().Where(n => n != "IsSaveLoginInfor"));
+                Assert.Equal(new[] { "IsSaveLoginInfor" }, LoginData().GetValueNames());
                 host.Click("menuItem18_Click");
                 host.Click("menuItem16_Click");
             }

@@ -18,12 +18,6 @@ namespace SQLGeneration.Tests {
             return host;
         }
 
-        private static string TempFile(string name) {
-            string path = Path.Combine(Path.GetTempPath(), name);
-            File.Delete(path);
-            return path;
-        }
-
         [Fact]
         public void HistoryShowsEarlierResultsWithoutQueryAndClears() {
             using (FormHost host = WithRows()) {
@@ -43,7 +37,7 @@ namespace SQLGeneration.Tests {
 
         [Fact]
         public void CsvHoldsStatementHeaderAndRows() {
-            string csv = TempFile("result.csv");
+            string csv = FormHost.TempFile("result.csv");
             using (FormHost host = WithRows()) {
                 host.Answers.Enqueue(csv);
                 host.Click("menuItem9_Click");
@@ -68,7 +62,7 @@ namespace SQLGeneration.Tests {
 
         [Fact]
         public void ResultsAreWrittenToAndReadFromXml() {
-            string xml = TempFile("result.xml");
+            string xml = FormHost.TempFile("result.xml");
             using (FormHost host = new FormHost()) {
                 host.Click("menuItemWrite2XML_Click");
                 Assert.Equal("エラーメッセージ:DataSetに何もありません", host.LastBox);

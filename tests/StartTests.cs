@@ -63,8 +63,7 @@ namespace SQLGeneration.Tests {
 
         [Fact]
         public void AutoSaveWritesTheOpenFileOrAsksForAName() {
-            string file = Path.Combine(Path.GetTempPath(), "autosave.sql");
-            File.Delete(file);
+            string file = FormHost.TempFile("autosave.sql");
             using (FormHost host = new FormHost()) {
                 host.Click("menuItemAutoSave_Click");
                 host.Type("CommandContent", "select 1");
@@ -86,10 +85,8 @@ namespace SQLGeneration.Tests {
 
         [Fact]
         public void HelpOpensTheChmBesideTheExeInTheViewerAndVersionShows() {
-            string viewer = Path.Combine(Path.GetTempPath(), "viewer.exe");
-            string seen = viewer + ".arg";
-            File.Delete(seen);
-            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > \"$0.arg\"\n");
+            string viewer = FormHost.TempFile("viewer.exe", "#!/bin/sh", "echo \"$1\" > \"$0.arg\"");
+            string seen = FormHost.TempFile("viewer.exe.arg");
             System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
             Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
             using (FormHost host = new FormHost()) {
