@@ -2764,6 +2764,7 @@ namespace SQLGeneration {
                     } else {
                         cmdPerson.Transaction.Rollback();
                     }
+                    NeedCommitFlag = false;
                 }
                 cnOra.Close();
 

@@ -5,6 +5,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Text.RegularExpressions;
 using Npgsql;
 
 namespace System.Data.OleDb {
@@ -82,7 +83,7 @@ namespace System.Data.OleDb {
     }
 
     public sealed class OleDbTransaction {
-        internal readonly NpgsqlTransaction Npgsql;
+        internal NpgsqlTransaction Npgsql;
 
         internal OleDbTransaction(NpgsqlTransaction npgsql) {
             Npgsql = npgsql;
@@ -95,6 +96,16 @@ namespace System.Data.OleDb {
         public void Rollback() {
             Npgsql.Rollback();
         }
+
+        /// <summary>
+        /// Commits and goes on in a new transaction under this same object, as the Oracle server
+        /// commits by itself after DDL.
+        /// </summary>
+        internal void CommitAndGoOn() {
+            NpgsqlConnection connection = Npgsql.Connection;
+            Npgsql.Commit();
+            Npgsql = connection.BeginTransaction();
+        }
     }
 
     public sealed class OleDbCommand {
@@ -102,8 +113,14 @@ namespace System.Data.OleDb {
         public OleDbTransaction Transaction { get; set; }
         public string CommandText { get; set; }
 
+        private static readonly Regex Ddl = new Regex(@"^\s*(CREATE|ALTER|DROP|RENAME|TRUNCATE|GRANT|REVOKE|COMMENT)\b", RegexOptions.IgnoreCase);
+
         public int ExecuteNonQuery() {
-            return Connection.Run(this, statement => statement.ExecuteNonQuery());
+            int result = Connection.Run(this, statement => statement.ExecuteNonQuery());
+            if (Transaction != null && Ddl.IsMatch(CommandText)) {
+                Transaction.CommitAndGoOn();
+            }
+            return result;
         }
     }
 

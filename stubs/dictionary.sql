@@ -22,7 +22,7 @@ CREATE OR REPLACE VIEW all_tab_columns (owner, table_name, column_name, nullable
     SELECT pg_get_userbyid(c.relowner)::text, upper(c.relname), upper(a.attname),
         CASE WHEN a.attnotnull THEN 'N' ELSE 'Y' END,
         upper(format_type(a.atttypid, NULL)),
-        CASE WHEN a.attlen > 0 THEN a.attlen::int WHEN a.atttypmod > 4 THEN a.atttypmod - 4 ELSE 0 END
+        CASE WHEN a.atttypid = 'numeric'::regtype THEN 22 WHEN a.attlen > 0 THEN a.attlen::int WHEN a.atttypmod > 4 THEN a.atttypmod - 4 ELSE 0 END
     FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace
         JOIN pg_attribute a ON a.attrelid = c.oid AND a.attnum > 0 AND NOT a.attisdropped
     WHERE c.relkind IN ('r', 'p', 'v', 'm', 'f') AND n.nspname NOT IN ('pg_catalog', 'information_schema')

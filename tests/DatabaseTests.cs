@@ -87,20 +87,30 @@ namespace SQLGeneration.Tests {
                 Assert.False(host.Get<bool>("NeedCommitFlag"));
                 host.Run("select id from orders");
                 Assert.Equal(1, host.Shown.Rows.Count);
-                host.Run("drop table orders");
-                host.Run("commit");
+            }
+        }
+
+        [Fact]
+        public void DdlCommitsItselfSoRollbackKeepsTheTable() {
+            using (FormHost host = FormHost.WithOrders()) {
+                host.Run("insert into orders values (1, 'pen')");
+                host.Run("rollback");
+                host.Run("select count(*) from orders");
+                Assert.Equal(0L, host.Shown.Rows[0][0]);
             }
         }
 
         [Fact]
         public void DescRunsTheColumnQuery() {
             using (FormHost host = FormHost.WithOrders()) {
+                host.Run("alter table orders add price numeric(8,2)");
                 host.Get<ComboBox>("comboBoxCommand").SelectedIndex = 1;
                 host.Run("desc orders");
                 DataTable columns = host.Shown;
                 Assert.Equal(new[] { "名前", "NULL?", "型" }, columns.Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToArray());
                 Assert.Equal(new object[] { "ID", "N", "INTEGER(4)" }, columns.Rows[0].ItemArray);
                 Assert.Equal(new object[] { "ITEM", "Y", "CHARACTER VARYING(20)" }, columns.Rows[1].ItemArray);
+                Assert.Equal(new object[] { "PRICE", "Y", "NUMERIC(22)" }, columns.Rows[2].ItemArray);
             }
         }
 
@@ -135,12 +145,11 @@ namespace SQLGeneration.Tests {
                 disconnect.PerformClick();
                 Assert.Equal("メッセージ:DB変更しましたが、Commitしますか", host.LastBox);
                 Assert.False(host.Get<bool>("Isconnecting"));
+                Assert.False(host.Get<bool>("NeedCommitFlag"));
                 connect.PerformClick();
                 Assert.True(host.Get<bool>("Isconnecting"));
                 host.Run("select id from orders");
                 Assert.Equal(1, host.Shown.Rows.Count);
-                host.Run("drop table orders");
-                host.Run("commit");
             }
         }
 

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using Npgsql;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -20,6 +21,7 @@ namespace SQLGeneration.Tests {
         public readonly List<string> Boxes = new List<string>();
         public readonly Queue<object> Answers = new Queue<object>();
         private readonly Timer closer = new Timer();
+        private bool dropOrders;
 
         public static string StartDir { get { return Application.StartupPath; } }
 
@@ -94,8 +96,8 @@ namespace SQLGeneration.Tests {
         }
 
         /// <summary>
-        /// Logged in as sqlgen with the success box off and a new table ORDERS; the table goes
-        /// when the test ends, as nothing commits its creation.
+        /// Logged in as sqlgen with the success box off and a new table ORDERS; the table is
+        /// dropped when the host is disposed, as its creation commits itself.
         /// </summary>
         public static FormHost WithOrders() {
             FormHost host = new FormHost();
@@ -103,7 +105,17 @@ namespace SQLGeneration.Tests {
             host.Set("NotDisPlayFinshSQLMsgNext", "1");
             host.Get<CheckBox>("checkBoxEXEAndAdd2List").Checked = false;
             host.Run("create table orders (id integer not null, item varchar(20))");
+            host.dropOrders = true;
             return host;
+        }
+
+        /// <summary>Runs a statement as sqlgen on a connection of its own and returns the first value.</summary>
+        public static object Sql(string sql) {
+            using (NpgsqlConnection connection = new NpgsqlConnection("Host=localhost;Username=sqlgen;Password=sqlgen;Database=sqlgen"))
+            using (NpgsqlCommand command = new NpgsqlCommand(sql, connection)) {
+                connection.Open();
+                return command.ExecuteScalar();
+            }
         }
 
         public System.Data.DataTable Shown { get { return (System.Data.DataTable)Get<DataGrid>("dataGrid1").DataSource; } }
@@ -152,6 +164,9 @@ namespace SQLGeneration.Tests {
             }
             closer.Stop();
             closer.Dispose();
+            if (dropOrders) {
+                Sql("drop table if exists orders");
+            }
         }
     }
 }

@@ -45,17 +45,13 @@ namespace SQLGeneration.Tests {
                 host.Click("menuItem7_Click_1");
                 Assert.True(host.Form.IsDisposed);
                 Assert.Equal(new[] { "メッセージ:DB変更しましたが、Commitしますか", "メッセージ:編集したSQLを保存しますか" }, host.Boxes);
+                Assert.Equal(1L, FormHost.Sql("select count(*) from orders"));
             }
             Assert.Contains("Minus", File.ReadAllLines(Path.Combine(FormHost.StartDir, "KeyWordFile.ini")));
             Assert.Equal(new[] { "select * from orders;" }, File.ReadAllLines(TempPath()));
             using (FormHost host = new FormHost(false)) {
                 Assert.Equal(new[] { "select * from orders;" }, host.List.Items.Cast<string>());
                 Assert.False(host.Get<MenuItem>("menuItemRecoverCursor").Checked);
-                host.Set("NotDisPlayFinshSQLMsgNext", "1");
-                host.Run("select count(*) from orders");
-                Assert.Equal(1L, host.Shown.Rows[0][0]);
-                host.Run("drop table orders");
-                host.Run("commit");
                 host.List.Items.Clear();
             }
             Assert.False(File.Exists(TempPath()));
