@@ -9,6 +9,7 @@ using Microsoft.Win32;
 using System.IO;
 using System.Collections;
 using System.Text;
+using System.Security.Cryptography;
 
 using System.Drawing.Printing;
 
@@ -1426,6 +1427,7 @@ namespace SQLGeneration {
             if (listBoxCommand.HorizontalExtent < textwidth) {
                 listBoxCommand.HorizontalExtent = textwidth;
             }
+            g.Dispose();
         }
         private void buttonCommandAdd_Click(object sender, System.EventArgs e)
         {
@@ -1632,8 +1634,8 @@ namespace SQLGeneration {
         }
 
         /// <summary>
-        /// Opens a file in place of the current list. Cancel on the save prompt abandons the open;
-        /// No discards the edits.
+        /// Opens a file in place of the current list. Yes on the save prompt saves, asking for a
+        /// name when none is set; Cancel abandons the open; No discards the edits.
         /// </summary>
         private void menuItem2_Click(object sender, System.EventArgs e)
         {
@@ -1642,7 +1644,11 @@ namespace SQLGeneration {
             if (HasBeeEdited) {
                 DialogResult dlgres1 = MessageBox.Show(this, "編集したSQLを保存しますか", "メッセージ", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information);
                 if (dlgres1 == DialogResult.Yes) {
-                    menuItem3_Click(sender,e);
+                    if (Filename == "") {
+                        menuItem4_Click(sender, e);
+                    } else {
+                        menuItem3_Click(sender,e);
+                    }
                 } else if (dlgres1 == DialogResult.Cancel) {
                     return;
                 }
@@ -2250,6 +2256,7 @@ namespace SQLGeneration {
                     ObjectComBbox.DropDownWidth = Math.Min(CurrentScree.Width, GreatLen);
                 }
             }
+            textGraphics.Dispose();
         }
 
         private void comboBoxFunction_DropDown(object sender, System.EventArgs e)
@@ -2340,14 +2347,14 @@ namespace SQLGeneration {
                                 user = "UserID" + i.ToString();
                                 user = (string)LoginData.GetValue(user);
                                 pass = "PassWard" + i.ToString();
-                                pass = (string)LoginData.GetValue(pass);
+                                pass = UnprotectPassWard((string)LoginData.GetValue(pass));
                                 DataBasename.Items.Add(name);
                                 UserName.Items.Add(user);
                                 PassWordHis.Add(pass);
                             }
                             DataBasename.Text = (string)LoginData.GetValue("CurrentDataBasename");
                             UserName.Text = (string)LoginData.GetValue("CurrentUserID");
-                            PasswardName.Text = (string)LoginData.GetValue("CurrentPassWard");
+                            PasswardName.Text = UnprotectPassWard((string)LoginData.GetValue("CurrentPassWard"));
                         }
                         LoginData.Close();
                     }
@@ -2379,9 +2386,30 @@ namespace SQLGeneration {
             }
         }
         /// <summary>
-        /// Writes settings and, when enabled, the login history (up to 50 entries, with passwords)
-        /// under HKLM. When auto-read is on, the path stored for the next start is the fixed temp
-        /// file that SQLGeneration_Closed writes.
+        /// Passwords are kept in the registry encrypted for the current user (DPAPI), as Base64.
+        /// </summary>
+        private static string ProtectPassWard(string pass) {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(pass), null, DataProtectionScope.CurrentUser));
+        }
+        /// <summary>
+        /// A missing value stays null, and one written in plain text before encryption is read as
+        /// it is.
+        /// </summary>
+        private static string UnprotectPassWard(string pass) {
+            try {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(pass), null, DataProtectionScope.CurrentUser));
+            } catch (System.ArgumentNullException) {
+                return pass;
+            } catch (System.FormatException) {
+                return pass;
+            } catch (CryptographicException) {
+                return pass;
+            }
+        }
+        /// <summary>
+        /// Writes settings and, when enabled, the login history (up to 50 entries, with passwords
+        /// encrypted) under HKLM. When auto-read is on, the path stored for the next start is the
+        /// fixed temp file that SQLGeneration_Closed writes.
         /// </summary>
         private void SaveSetting() {
             RegistryKey dkmachine = Registry.LocalMachine.OpenSubKey("Software",true);
@@ -2397,14 +2425,14 @@ namespace SQLGeneration {
                     name = "UserID" + i.ToString();
                     LoginData.SetValue(name, UserName.Items[i]);
                     name = "PassWard" + i.ToString();
-                    LoginData.SetValue(name, PassWordHis[i]);
+                    LoginData.SetValue(name, ProtectPassWard((string)PassWordHis[i]));
                 }
                 // With an empty history the current-login values are left as they were in the
                 // registry.
                 if (DataBasename.Items.Count > 0) {
                     LoginData.SetValue("CurrentDataBasename", DataBasename.Text);
                     LoginData.SetValue("CurrentUserID", UserName.Text);
-                    LoginData.SetValue("CurrentPassWard", PasswardName.Text);
+                    LoginData.SetValue("CurrentPassWard", ProtectPassWard(PasswardName.Text));
                 }
             }
             LoginData.Close();
@@ -2642,7 +2670,8 @@ namespace SQLGeneration {
 
         /// <summary>
         /// Appends every dropped file one raw line per item, without joining statements up to ";".
-        /// The first dropped file becomes Filename only when none was set.
+        /// The first dropped file becomes Filename only when none was set and the list has no
+        /// unsaved edits.
         /// </summary>
         private void listBoxCommand_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
         {
@@ -2662,7 +2691,7 @@ namespace SQLGeneration {
                     }
                     sr.Close();
                 }
-                if (Filename == "") {
+                if (Filename == "" && !HasBeeEdited) {
                     Filename = SQLFiles[0];
                     SqlFileName.Text = Filename;
                     HasBeeEdited = false;
@@ -2789,8 +2818,8 @@ namespace SQLGeneration {
             try {
                 FileInfo fl = new FileInfo(EditorEXE);
                 // FileInfo resolves a bare name such as NOTEPAD.EXE against the current directory
-                // only, so a bare editor name needs that file there.
-                if (fl.Exists && listBoxCommand.Items.Count > 0) {
+                // only, so a bare editor name is left to the shell to find.
+                if ((fl.Exists || Path.GetFileName(EditorEXE) == EditorEXE) && listBoxCommand.Items.Count > 0) {
                     string tmpFilename = Filename;
                     bool tmpflag = HasBeeEdited;
                     Filename = StartDir + "\\$SQLGenerationTemp.sql";
@@ -2807,7 +2836,7 @@ namespace SQLGeneration {
 
                     newProcess = new Process();
                     newProcess.StartInfo.FileName = EditorEXE;
-                    newProcess.StartInfo.Arguments = Path.Combine(StartDir, "$SQLGenerationTemp.sql");
+                    newProcess.StartInfo.Arguments = "\"" + Path.Combine(StartDir, "$SQLGenerationTemp.sql") + "\"";
                     newProcess.StartInfo.UseShellExecute = true;
                     newProcess.StartInfo.CreateNoWindow = true;
                     newProcess.Start();
@@ -3122,6 +3151,8 @@ namespace SQLGeneration {
                 DBNameNumAtReg = 0;
             }
             LoginData.Close();
+            SQLGeneration.Close();
+            dkmachine.Close();
 
         }
 

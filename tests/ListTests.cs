@@ -144,8 +144,12 @@ namespace SQLGeneration.Tests {
             string source = FormHost.TempFile("open.sql", "select *", "  from 表 ;", "", "commit;", "trailing");
             string saved = FormHost.TempFile("saved.sql");
             using (FormHost host = new FormHost()) {
+                Add(host, "select 0");
+                host.Answers.Enqueue(DialogResult.Yes);
+                host.Answers.Enqueue(DialogResult.Cancel);
                 host.Answers.Enqueue(source);
                 host.Click("menuItem2_Click");
+                Assert.Equal(new[] { "メッセージ:編集したSQLを保存しますか", "SaveFileDialog", "OpenFileDialog" }, host.Boxes);
                 Assert.Equal(new[] { " select * from 表 ;", " commit;" }, Items(host));
                 Assert.Equal(source, host.Text("SqlFileName"));
                 host.Answers.Enqueue(source);
@@ -177,17 +181,29 @@ namespace SQLGeneration.Tests {
                 Assert.Equal(4, Marks(host).Length);
                 Assert.Equal(dropped, host.Text("SqlFileName"));
             }
+            using (FormHost host = new FormHost()) {
+                Add(host, "select 0");
+                DataObject data = new DataObject(DataFormats.FileDrop, new[] { dropped });
+                host.Call("listBoxCommand_DragDrop", host.Form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.True(host.Get<bool>("HasBeeEdited"));
+                Assert.Equal("", host.Text("SqlFileName"));
+            }
         }
 
         [Fact]
         public void ExternalEditorEditsTheTempFileAndListReloads() {
             string editor = FormHost.TempFile("editor.exe", "#!/bin/sh", "echo \"$1\" > \"$1.arg\"", "sleep 1", "echo 'select 2 from dual;' >> \"$1\"");
             Process.Start("chmod", "+x " + editor).WaitForExit();
-            string temp = Path.Combine(FormHost.StartDir, "$SQLGenerationTemp.sql");
+            string startDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "start dir")).FullName;
+            string temp = Path.Combine(startDir, "$SQLGenerationTemp.sql");
+            File.Delete(temp + ".arg");
             using (FormHost host = new FormHost()) {
+                Add(host, "select 1 from dual");
+                host.Call("menuItemClickEditByEditor", host.Form, EventArgs.Empty);
+                Assert.StartsWith("エラーメッセージ:", host.LastBox);
+                host.Set("StartDir", startDir);
                 host.Answers.Enqueue(editor);
                 host.Click("menuItemSetEditor_Click");
-                Add(host, "select 1 from dual");
                 host.Answers.Enqueue(DialogResult.Yes);
                 host.Call("menuItemClickEditByEditor", host.Form, EventArgs.Empty);
                 Assert.True(host.Get<bool>("EditingFlag"));

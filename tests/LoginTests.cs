@@ -27,8 +27,11 @@ namespace SQLGeneration.Tests {
                 host.Type("PasswardName", "sqlgen");
             }
             Assert.Equal(1, LoginData().GetValue("DataBaseNameNum"));
+            Assert.NotEqual("sqlgen", LoginData().GetValue("PassWard0"));
+            Assert.NotEqual("sqlgen", LoginData().GetValue("CurrentPassWard"));
             using (FormHost host = new FormHost(false)) {
                 Assert.Equal("sqlgen", host.Text("UserName"));
+                Assert.Equal("sqlgen", host.Text("PasswardName"));
                 host.Type("UserName", "");
                 host.Type("PasswardName", "");
                 host.Get<ComboBox>("DataBasename").SelectedIndex = 0;
