@@ -2527,9 +2527,9 @@ namespace SQLGeneration {
         private void dataGrid1_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.Control == true) {
-                // 45 is Insert and 67 is C, so Ctrl+Insert and Ctrl+C both copy.
+                // Ctrl+Insert and Ctrl+C both copy.
                 // KeyCode, not KeyValue: under Mono KeyValue keeps the Ctrl bit.
-                if ((int)e.KeyCode == 45 || (int)e.KeyCode == 67) {
+                if (e.KeyCode == Keys.Insert || e.KeyCode == Keys.C) {
                     if (menuItem8.Enabled) {
                         menuItem8_Click(sender, e);
                     }
@@ -2642,8 +2642,8 @@ namespace SQLGeneration {
         private void CommandContent_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.Control == true) {
-                // 65 is A: Ctrl+A selects all text in the box.
-                if ((int)e.KeyCode == 65) {
+                // Ctrl+A selects all text in the box.
+                if (e.KeyCode == Keys.A) {
                     CommandContent.SelectAll();
                 }
             }
@@ -2735,20 +2735,19 @@ namespace SQLGeneration {
         }
 
         /// <summary>
-        /// With Ctrl: 45/67 (Insert/C) copy and 65 (A) selects all. Without Ctrl: 46 (Delete)
-        /// removes the selection, 117 (F6) jumps to the previous mark and 118 (F7) jumps to the
-        /// next.
+        /// With Ctrl: Insert or C copies and A selects all. Without Ctrl: Delete removes the
+        /// selection, F6 jumps to the previous mark and F7 jumps to the next.
         /// </summary>
         private void listBoxCommand_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.Control == true) {
-                switch ((int)e.KeyCode) {
-                    case 45: case 67:// Ctrl+C,Ctrl+Insert:Copy
+                switch (e.KeyCode) {
+                    case Keys.Insert: case Keys.C:// Ctrl+C,Ctrl+Insert:Copy
                         if (menuItemListCopy.Enabled) {
                             menuItemListCopy_Click(sender, e);
                         }
                         break;
-                    case 65:
+                    case Keys.A:
                         menuItemListAllSel_Click(sender, e);
                         break;
                     default:
@@ -2756,13 +2755,13 @@ namespace SQLGeneration {
                 }
             } else {
                 switch (e.KeyValue) {
-                    case 46:
+                    case (int)Keys.Delete:
                         button2_Click(sender, e);
                         break;
-                    case 117:
+                    case (int)Keys.F6:
                         Jump2Front_Click(sender, e);
                         break;
-                    case 118:
+                    case (int)Keys.F7:
                         menuItem19_Click_1(sender, e);
                         break;
                     default:
