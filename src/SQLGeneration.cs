@@ -1385,13 +1385,12 @@ namespace SQLGeneration {
             } else {
                 if (listBoxCommand.SelectedIndices.Count > 0) {
                    
-                    string str1 = str;
                     // "DESC " must be followed by at least one character (length > 5). The rest is
                     // taken as the table name and any single quote is doubled before it is placed
                     // in the literal. Example: "desc EMP" becomes a query on all_tab_columns with
                     // table_name='EMP'.
-                    if (ExeSqlPlus == true && str1.Length > 5 && str1.ToUpper().Substring(0, 5) == "DESC ") {
-                        str1 = "select column_name as \"名前\" , nullable as \"null?\"  , data_type || '(' || data_length || ')'  as \"型\" from all_tab_columns where table_name='" + str1.Substring(5, str1.Length - 5).Replace("'", "''") + "'";
+                    if (ExeSqlPlus == true && str.Length > 5 && str.ToUpper().Substring(0, 5) == "DESC ") {
+                        str = "select column_name as \"名前\" , nullable as \"null?\"  , data_type || '(' || data_length || ')'  as \"型\" from all_tab_columns where table_name='" + str.Substring(5, str.Length - 5).Replace("'", "''") + "'";
                         if (NotDisPlayAddSqlPlusCommandMsgNext=="0") {
                             MessageBoxWithOption mb1 = new MessageBoxWithOption("メッセージ","SQL*Plus命令をSQLに変換して追加となります。",true,true);
                             mb1.ShowDialog();
@@ -1402,14 +1401,14 @@ namespace SQLGeneration {
                     }
                     // List items always end in ";"; executing strips it again and ReadSqlToList
                     // uses it to find where a statement ends.
-                    if (!str1.EndsWith(";")) {
-                        str1 = str1 + ";";
+                    if (!str.EndsWith(";")) {
+                        str = str + ";";
                     }
 
                     int SelectedCommandIndex = listBoxCommand.SelectedIndices[0];
                     // Remove then insert at the same index keeps the item in place.
                     listBoxCommand.Items.RemoveAt(SelectedCommandIndex);
-                    listBoxCommand.Items.Insert(SelectedCommandIndex, str1);
+                    listBoxCommand.Items.Insert(SelectedCommandIndex, str);
                     HasBeeEdited = true;
                 } else {
                     MessageBox.Show(this, "ListBoxで変更したいコマンドを選択してから編集設定を実施して下さい。又は、ListBoxに追加したい場合、「一覧追加」釦を押して下さい", "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -2057,13 +2056,11 @@ namespace SQLGeneration {
                 DataSet ds = new DataSet();
                 daPerson.Fill(ds, "TABLE_NAME");
 
-                int index = 0;
                 Isconnecting = true;
                 comboBoxDataList.Items.Clear();
                 comboBoxDataList.Text = "*";
                 foreach (DataRow dr in ds.Tables["TABLE_NAME"].Rows) {
                     comboBoxDataList.Items.Add(dr[0].ToString());
-                    index++;
                 }
                 this.Cursor = Cursors.Default;
             } catch(System.Data.OleDb.OleDbException er) {
@@ -2252,7 +2249,7 @@ namespace SQLGeneration {
             for (int i = 0; i < ObjectComBbox.Items.Count; i++) {
                 tmpListItem = ObjectComBbox.Items[i].ToString();
                 GreatLen = (int)(textGraphics.MeasureString(tmpListItem, ObjectComBbox.Font).Width);
-                if ((GreatLen) > ObjectComBbox.DropDownWidth) {
+                if (GreatLen > ObjectComBbox.DropDownWidth) {
                     ObjectComBbox.DropDownWidth = Math.Min(CurrentScree.Width, GreatLen);
                 }
             }
@@ -2339,7 +2336,7 @@ namespace SQLGeneration {
                         if (menuItem16.Checked) {
                             // DBNameNumAtReg keeps the number read here, and menuItem18_Click
                             // later uses it to know how many numbered values to delete.
-                            DBNameNumAtReg = (int)Math.Min(USERNAMEHISNUM, (int)LoginData.GetValue("DataBaseNameNum", 0));
+                            DBNameNumAtReg = Math.Min(USERNAMEHISNUM, (int)LoginData.GetValue("DataBaseNameNum", 0));
                             string name, user,pass;
                             for (int i = 0; i < DBNameNumAtReg; i++) {
                                 name = "DataBasename" + i.ToString();
@@ -2417,7 +2414,7 @@ namespace SQLGeneration {
             RegistryKey LoginData = SQLGeneration.CreateSubKey("LoginData");
             LoginData.SetValue("IsSaveLoginInfor",LoginInforSave);
             if (LoginInforSave > 0) {
-                int savenum = (int)Math.Min(Math.Min(DataBasename.Items.Count, UserName.Items.Count), USERNAMEHISNUM);
+                int savenum = Math.Min(Math.Min(DataBasename.Items.Count, UserName.Items.Count), USERNAMEHISNUM);
                 LoginData.SetValue("DataBaseNameNum", savenum);
                 for (int i = 0; i < savenum; i++) {
                     string name = "DataBasename" + i.ToString();
@@ -2677,9 +2674,8 @@ namespace SQLGeneration {
         {
             int SQLFileNum = ((string[])e.Data.GetData(DataFormats.FileDrop)).GetLength(0);
             if (SQLFileNum > 0) {
-                string[] SQLFiles = new string[SQLFileNum];
+                string[] SQLFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
                 int index;
-                SQLFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
                 for (int i = 0; i < SQLFileNum; i++) {
                     System.IO.StreamReader sr = new System.IO.StreamReader(SQLFiles[i], Encoding.GetEncoding("Shift-JIS")); 
 
@@ -2784,9 +2780,8 @@ namespace SQLGeneration {
         {
             if (Isconnecting == true) {
                 if (NeedCommitFlag == true) {
-                    MessageBoxButtons mlt = MessageBoxButtons.YesNo;
                     // IF NOT COMMIT DO YOU WANT
-                    DialogResult exeret = MessageBox.Show(this, "DB変更しましたが、Commitしますか", "メッセージ", mlt, MessageBoxIcon.Warning);
+                    DialogResult exeret = MessageBox.Show(this, "DB変更しましたが、Commitしますか", "メッセージ", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                     if (exeret == DialogResult.Yes) {
                         cmdPerson.Transaction.Commit();
                     } else {
@@ -2916,8 +2911,7 @@ namespace SQLGeneration {
                         FileInfo fl = new FileInfo(EditingFileName);
                         if (fl.Exists) {
                             if (!fl.LastWriteTime.Equals(this.EditingFilelastWritetime)) {
-                                string messages = "SQL一覧が外部Editorで更新しました。再Loadしますか";
-                                if (MessageBox.Show(this, messages, "メッセージ", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
+                                if (MessageBox.Show(this, "SQL一覧が外部Editorで更新しました。再Loadしますか", "メッセージ", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
                                     listBoxCommand.Hide();
                                     listBoxCommand.Items.Clear();
                                     MarkList.Clear();
