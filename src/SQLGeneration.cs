@@ -470,7 +470,7 @@ namespace SQLGeneration {
             this.MarkCurentLine.Enabled = false;
             this.MarkCurentLine.Index = 3;
             this.MarkCurentLine.Text = "選択行&Mark";
-            this.MarkCurentLine.Click += new System.EventHandler(this.menuItem19_Click);
+            this.MarkCurentLine.Click += new System.EventHandler(this.MarkCurentLine_Click);
             // 
             // UnMarkCurrentLine
             // 
@@ -496,7 +496,7 @@ namespace SQLGeneration {
             // 
             this.menuItem19.Index = 7;
             this.menuItem19.Text = "後MarkにJum&p...(F7)";
-            this.menuItem19.Click += new System.EventHandler(this.menuItem19_Click_1);
+            this.menuItem19.Click += new System.EventHandler(this.menuItem19_Click);
             // 
             // comboBoxCommandList
             // 
@@ -948,7 +948,7 @@ namespace SQLGeneration {
             // 
             this.menuItem7.Index = 6;
             this.menuItem7.Text = "終了(&E)";
-            this.menuItem7.Click += new System.EventHandler(this.menuItem7_Click_1);
+            this.menuItem7.Click += new System.EventHandler(this.menuItem7_Click);
             // 
             // menuItem11
             // 
@@ -1155,7 +1155,7 @@ namespace SQLGeneration {
             this.buttonClearHistory.TabIndex = 15;
             this.buttonClearHistory.Text = "履歴ｸﾘｱ(&R)";
             this.toolTip1.SetToolTip(this.buttonClearHistory, "実行履歴のｸﾘｱ");
-            this.buttonClearHistory.Click += new System.EventHandler(this.button3_Click);
+            this.buttonClearHistory.Click += new System.EventHandler(this.buttonClearHistory_Click);
             // 
             // SqlFileName
             // 
@@ -2198,7 +2198,7 @@ namespace SQLGeneration {
         /// Drops all stored results. The DataSet is replaced with a new one, and the grid's current
         /// table is emptied.
         /// </summary>
-        private void button3_Click(object sender, System.EventArgs e)
+        private void buttonClearHistory_Click(object sender, System.EventArgs e)
         {
             //処理済みLISTをAll消す
             if (comboBoxProcessed.Items.Count > 0) {
@@ -2212,7 +2212,7 @@ namespace SQLGeneration {
             }
         }
 
-        private void menuItem7_Click_1(object sender, System.EventArgs e)
+        private void menuItem7_Click(object sender, System.EventArgs e)
         {
             this.Close();
         }
@@ -2758,7 +2758,7 @@ namespace SQLGeneration {
                         Jump2Front_Click(sender, e);
                         break;
                     case (int)Keys.F7:
-                        menuItem19_Click_1(sender, e);
+                        menuItem19_Click(sender, e);
                         break;
                     default:
                         break;
@@ -3149,7 +3149,7 @@ namespace SQLGeneration {
 
         }
 
-        private void menuItem19_Click(object sender, System.EventArgs e) {
+        private void MarkCurentLine_Click(object sender, System.EventArgs e) {
             int SetMarkCount = listBoxCommand.SelectedIndices.Count;
             for (int index = 0; index < SetMarkCount; index++) {
                 MarkList[listBoxCommand.SelectedIndices[index]] =true;
@@ -3212,7 +3212,7 @@ namespace SQLGeneration {
         /// Selects the next marked item after the current one. With no selection SelectedIndex is
         /// -1, so the search starts at the first item.
         /// </summary>
-        private void menuItem19_Click_1(object sender, System.EventArgs e) {
+        private void menuItem19_Click(object sender, System.EventArgs e) {
             for (int i = listBoxCommand.SelectedIndex + 1; i < MarkList.Count; i++) {
                 if ((bool)MarkList[i] == true) {
                     listBoxCommand.ClearSelected();

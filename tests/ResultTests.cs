@@ -29,7 +29,7 @@ namespace SQLGeneration.Tests {
                 Assert.Same(first, host.Shown);
                 Assert.Equal(2, host.Shown.Rows.Count);
                 Assert.Equal(Rows, host.Get<DataGrid>("dataGrid1").CaptionText);
-                host.Click("button3_Click");
+                host.Click("buttonClearHistory_Click");
                 Assert.Empty(history.Items);
                 Assert.Equal(0, first.Rows.Count);
             }

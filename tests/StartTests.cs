@@ -42,7 +42,7 @@ namespace SQLGeneration.Tests {
                 host.Click("menuItemRecoverCursor_Click");
                 host.Answers.Enqueue(DialogResult.Yes);
                 host.Answers.Enqueue(DialogResult.No);
-                host.Click("menuItem7_Click_1");
+                host.Click("menuItem7_Click");
                 Assert.True(host.Form.IsDisposed);
                 Assert.Equal(new[] { "メッセージ:DB変更しましたが、Commitしますか", "メッセージ:編集したSQLを保存しますか" }, host.Boxes);
                 Assert.Equal(1L, FormHost.Sql("select count(*) from orders"));
