@@ -21,7 +21,7 @@ namespace SQLGeneration {
     /// </summary>
     public class SQLGeneration : System.Windows.Forms.Form {
         private System.Drawing.Printing.PageSettings m_PageSetting;
-        private string AutoRaedFilename;
+        private string AutoReadFilename;
         private System.Diagnostics.Process newProcess;
         private string EditingFileName;
         private System.DateTime EditingFilelastWritetime;
@@ -61,7 +61,7 @@ namespace SQLGeneration {
             comboBoxCommandList.Text = "Select";
 
             // Runs before the keyword file and auto-read below, because it sets
-            // menuItemAutoRead.Checked and AutoRaedFilename, which the auto-read step tests.
+            // menuItemAutoRead.Checked and AutoReadFilename, which the auto-read step tests.
             ReadSetting();
 
             //カレントディレクトリの取得
@@ -81,14 +81,14 @@ namespace SQLGeneration {
                 SR.Close();
             }
 
-            // AutoRaedFilename is only set by ReadSetting when the AutoRead value is "true", so
+            // AutoReadFilename is only set by ReadSetting when the AutoRead value is "true", so
             // with auto-read off the field stays null and this test is never reached with it.
-            if (menuItemAutoRead.Checked == true && AutoRaedFilename != "") {
+            if (menuItemAutoRead.Checked == true && AutoReadFilename != "") {
                 try {
-                    FileInfo fn = new FileInfo(AutoRaedFilename);
+                    FileInfo fn = new FileInfo(AutoReadFilename);
                     if (fn.Exists == true) {
                         try {
-                            System.IO.StreamReader sr = new System.IO.StreamReader(AutoRaedFilename, Encoding.GetEncoding("Shift-JIS")); 
+                            System.IO.StreamReader sr = new System.IO.StreamReader(AutoReadFilename, Encoding.GetEncoding("Shift-JIS")); 
 
                             string readdata;
                             // Each file line becomes one list item as written, unlike
@@ -163,7 +163,7 @@ namespace SQLGeneration {
         // Specity Editor state
         bool EditingFlag = false;
         string StartDir = "";
-        bool HasBeeEdited = false;
+        bool HasBeenEdited = false;
         OleDbConnection cnOra = new OleDbConnection();
         OleDbCommand cmdPerson = new OleDbCommand();
         OleDbDataAdapter daPerson = new OleDbDataAdapter();
@@ -171,7 +171,7 @@ namespace SQLGeneration {
         /// Connection string of the open session; a different login compared against it makes
         /// ConnectSession ask before reconnecting.
         /// </summary>
-        string lastConectDBstring="";
+        string lastConnectDBstring="";
         #endregion
         private System.Windows.Forms.ComboBox comboBoxCommand;
         private System.Windows.Forms.ListBox listBoxCommand;
@@ -1378,7 +1378,7 @@ namespace SQLGeneration {
         /// </summary>
         private void SetToTextBox_Click(object sender, System.EventArgs e)
         {
-            string str = GetGeneratteSQL();
+            string str = GetGenerateSQL();
 
             if (str.Length == 0) {
                 MessageBox.Show(this, "設定するものがありません", "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1409,7 +1409,7 @@ namespace SQLGeneration {
                     // Remove then insert at the same index keeps the item in place.
                     listBoxCommand.Items.RemoveAt(SelectedCommandIndex);
                     listBoxCommand.Items.Insert(SelectedCommandIndex, str);
-                    HasBeeEdited = true;
+                    HasBeenEdited = true;
                 } else {
                     MessageBox.Show(this, "ListBoxで変更したいコマンドを選択してから編集設定を実施して下さい。又は、ListBoxに追加したい場合、「一覧追加」釦を押して下さい", "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -1558,7 +1558,7 @@ namespace SQLGeneration {
         /// are joined with single spaces. Example: "select *\n\n  from t " gives "select * from t".
         /// Returns "" when the box holds only whitespace.
         /// </summary>
-        private string GetGeneratteSQL() {
+        private string GetGenerateSQL() {
             int HandleLine = CommandContent.Lines.Length;
             string str = "";
             String Readstr;
@@ -1572,7 +1572,7 @@ namespace SQLGeneration {
         }
         private void buttonAdd2List_Click(object sender, System.EventArgs e)
         {
-            string Commandstr = GetGeneratteSQL();
+            string Commandstr = GetGenerateSQL();
             if (Commandstr != "") {
                 // DESC is stored in the list as a query on user_tab_columns, while the immediate
                 // and edit paths use all_tab_columns.
@@ -1607,7 +1607,7 @@ namespace SQLGeneration {
                 listBoxCommand.SelectedIndex = index;
                 CommandContent.Clear();
                 CommandContent.Text = "";
-                HasBeeEdited = true;
+                HasBeenEdited = true;
                 SetHorizontalExtentSize(index);
             }        
         }
@@ -1629,7 +1629,7 @@ namespace SQLGeneration {
             }
             listBoxCommand.Show();
             listBoxCommand.Focus();
-            HasBeeEdited = true;
+            HasBeenEdited = true;
         }
 
         /// <summary>
@@ -1640,7 +1640,7 @@ namespace SQLGeneration {
         {
             //SQLをファイルから読み込み
             
-            if (HasBeeEdited) {
+            if (HasBeenEdited) {
                 DialogResult dlgres1 = MessageBox.Show(this, "編集したSQLを保存しますか", "メッセージ", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Information);
                 if (dlgres1 == DialogResult.Yes) {
                     if (Filename == "") {
@@ -1654,8 +1654,8 @@ namespace SQLGeneration {
             }
 
             bool IsClearList = true;
-            string readdate;
-            AddCommand2ListBox(IsClearList,out readdate);
+            string readfile;
+            AddCommand2ListBox(IsClearList,out readfile);
             SqlFileName.Text = Filename;
         }
 
@@ -1676,7 +1676,7 @@ namespace SQLGeneration {
                         SW.WriteLine(listBoxCommand.Items[i].ToString());
                     }
                     SW.Close();
-                    HasBeeEdited = false;
+                    HasBeenEdited = false;
                 } catch (System.IO.IOException er) {
                     MessageBox.Show(this, er.Message, "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
@@ -1706,7 +1706,7 @@ namespace SQLGeneration {
                     SW.Close();
                     Filename = saveFileDialog1.FileName;
                     SqlFileName.Text = Filename;
-                    HasBeeEdited = false;
+                    HasBeenEdited = false;
                 }
             } catch (System.IO.IOException er) {
                 MessageBox.Show(this, er.Message, "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1776,9 +1776,9 @@ namespace SQLGeneration {
                     cnOra.Open();
                     Isconnecting = true;
                     cmdPerson.Transaction = cnOra.BeginTransaction();
-                    lastConectDBstring = strCon;
+                    lastConnectDBstring = strCon;
                     SetUserHis();
-                } else if (!lastConectDBstring.Equals(strCon)) {
+                } else if (!lastConnectDBstring.Equals(strCon)) {
                     if (MessageBox.Show(this, "セッションを接続し直してもいいですか", "メッセージ", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK) {
                         if (NeedCommitFlag == true) {
                             DialogResult exeret = MessageBox.Show(this, "DB変更しましたが、Commitしますか", "メッセージ", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
@@ -1797,7 +1797,7 @@ namespace SQLGeneration {
                         cnOra.Open();
                         SetUserHis();
                         cmdPerson.Transaction = cnOra.BeginTransaction();
-                        lastConectDBstring = strCon;
+                        lastConnectDBstring = strCon;
                     } else {
                         return bret;
                     }
@@ -1943,14 +1943,14 @@ namespace SQLGeneration {
                 MessageBox.Show(this, "UserIDかDataBase名かPasswardを入力していません", "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            string Commandstr = GetGeneratteSQL();
+            string Commandstr = GetGenerateSQL();
             if (Commandstr != "") {
                 if (ExeSqlPlus == true) {
-                    string Commandstr1la1 = Commandstr.ToUpper();
-                    if (Commandstr1la1.Length > 5 && Commandstr1la1.Substring(0, 5) == "DESC ") {
+                    string UpperCommandstr = Commandstr.ToUpper();
+                    if (UpperCommandstr.Length > 5 && UpperCommandstr.Substring(0, 5) == "DESC ") {
                         // This path upper-cases the table name (it takes it from the upper-cased
                         // copy); the list paths keep the name as typed.
-                        Commandstr = "SELECT COLUMN_NAME AS \"名前\" , NULLABLE AS \"NULL?\"  , DATA_TYPE || '(' || DATA_LENGTH || ')'  AS \"型\" FROM all_TAB_COLUMNS WHERE TABLE_NAME='" + Commandstr1la1.Substring(5, Commandstr1la1.Length - 5).Replace("'", "''") + "'";
+                        Commandstr = "SELECT COLUMN_NAME AS \"名前\" , NULLABLE AS \"NULL?\"  , DATA_TYPE || '(' || DATA_LENGTH || ')'  AS \"型\" FROM all_TAB_COLUMNS WHERE TABLE_NAME='" + UpperCommandstr.Substring(5, UpperCommandstr.Length - 5).Replace("'", "''") + "'";
                     }
                 }
                 this.Cursor = Cursors.WaitCursor;
@@ -2025,8 +2025,8 @@ namespace SQLGeneration {
         /// </summary>
         private void ChangeSelectDic(object sender, EventArgs e) {
             if (comboBoxDictionary.Items.Count > 0 ) {
-                string COMINI="select COLUMN_NAME from all_tab_columns where TABLE_NAME='" + comboBoxDictionary.Text.Replace("'", "''") + "'";
-                SetColumnName(COMINI);
+                string ColumnQuery="select COLUMN_NAME from all_tab_columns where TABLE_NAME='" + comboBoxDictionary.Text.Replace("'", "''") + "'";
+                SetColumnName(ColumnQuery);
                 TableNameList.Text = "";
             }
         }
@@ -2075,8 +2075,8 @@ namespace SQLGeneration {
         // Avaible for user table
         private void TableNameList_SelectedIndexChanged(object sender, System.EventArgs e) {
             if ( TableNameList.Items.Count > 0 ) {
-                string COMINI="select COLUMN_NAME from user_tab_columns where TABLE_NAME='" + TableNameList.Text.Replace("'", "''") + "'";
-                SetColumnName(COMINI);
+                string ColumnQuery="select COLUMN_NAME from user_tab_columns where TABLE_NAME='" + TableNameList.Text.Replace("'", "''") + "'";
+                SetColumnName(ColumnQuery);
                 comboBoxDictionary.Text = "";
             }
         }
@@ -2240,17 +2240,17 @@ namespace SQLGeneration {
         /// Widens the drop-down to the longest item as measured in the combo's font, capped at the
         /// primary screen width. It only widens; it never narrows.
         /// </summary>
-        private void CountDropDown(ref ComboBox ObjectComBbox) {
+        private void CountDropDown(ref ComboBox ObjectComboBox) {
             int GreatLen;
             string tmpListItem;
 
-            Rectangle CurrentScree = Screen.PrimaryScreen.Bounds;
-            Graphics textGraphics = ObjectComBbox.CreateGraphics();
-            for (int i = 0; i < ObjectComBbox.Items.Count; i++) {
-                tmpListItem = ObjectComBbox.Items[i].ToString();
-                GreatLen = (int)(textGraphics.MeasureString(tmpListItem, ObjectComBbox.Font).Width);
-                if (GreatLen > ObjectComBbox.DropDownWidth) {
-                    ObjectComBbox.DropDownWidth = Math.Min(CurrentScree.Width, GreatLen);
+            Rectangle CurrentScreen = Screen.PrimaryScreen.Bounds;
+            Graphics textGraphics = ObjectComboBox.CreateGraphics();
+            for (int i = 0; i < ObjectComboBox.Items.Count; i++) {
+                tmpListItem = ObjectComboBox.Items[i].ToString();
+                GreatLen = (int)(textGraphics.MeasureString(tmpListItem, ObjectComboBox.Font).Width);
+                if (GreatLen > ObjectComboBox.DropDownWidth) {
+                    ObjectComboBox.DropDownWidth = Math.Min(CurrentScreen.Width, GreatLen);
                 }
             }
             textGraphics.Dispose();
@@ -2364,7 +2364,7 @@ namespace SQLGeneration {
                     // lower case matches both.
                     if (readstr.ToLower() == "true") {
                         menuItemAutoRead.Checked = true;
-                        AutoRaedFilename = (string)SQLGeneration.GetValue("AutoReadFileName", Filename);
+                        AutoReadFilename = (string)SQLGeneration.GetValue("AutoReadFileName", Filename);
                     }
                     readstr = "";
                     readstr = (string)SQLGeneration.GetValue("AutoSave", readstr);
@@ -2450,7 +2450,7 @@ namespace SQLGeneration {
         /// <summary>
         /// Order on close: first end the session, with a commit prompt if data changed. Then save
         /// the keywords. Then write the list to the temp file for auto-read, keeping Filename and
-        /// HasBeeEdited as they were. Then offer the normal save. Registry settings are written
+        /// HasBeenEdited as they were. Then offer the normal save. Registry settings are written
         /// last.
         /// </summary>
         private void SQLGeneration_Closed(object sender, System.EventArgs e)
@@ -2469,15 +2469,15 @@ namespace SQLGeneration {
 
             if (menuItemAutoRead.Checked) {
                 if (listitemcount>0) {
-                    // menuItem3_Click writes to Filename and clears HasBeeEdited, so both are
+                    // menuItem3_Click writes to Filename and clears HasBeenEdited, so both are
                     // saved and restored around it; otherwise the temp save would hide unsaved
                     // edits from the prompts below.
                     string tmpFilename = Filename;
-                    bool tmpflag = HasBeeEdited;
+                    bool tmpflag = HasBeenEdited;
                     Filename = StartDir + "\\$SQLGenerationTemp.sql";
                     menuItem3_Click(sender, e);
                     Filename = tmpFilename;
-                    HasBeeEdited = tmpflag;
+                    HasBeenEdited = tmpflag;
                 } else {
                     try {
                         FileInfo fl = new FileInfo(StartDir + "\\$SQLGenerationTemp.sql");
@@ -2496,7 +2496,7 @@ namespace SQLGeneration {
                 }
             }
             if (menuItemAutoSave.Checked) {
-                if (HasBeeEdited) {
+                if (HasBeenEdited) {
                     if (Filename != "") {
                         menuItem3_Click(sender, e);
                     } else {
@@ -2507,7 +2507,7 @@ namespace SQLGeneration {
                     }
                 }
             } else {
-                if (HasBeeEdited) {
+                if (HasBeenEdited) {
                     DialogResult dlgres1 = MessageBox.Show(this, "編集したSQLを保存しますか", "メッセージ", MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                     if (dlgres1 == DialogResult.Yes) {
                         if (Filename == "") {
@@ -2579,9 +2579,9 @@ namespace SQLGeneration {
                     ReadSqlToList(ref tmpfile);
                     if (IsClearList == true) {
                         Filename = OpenSQLFile.FileName;
-                        HasBeeEdited = false;
+                        HasBeenEdited = false;
                     } else {
-                        HasBeeEdited = true;
+                        HasBeenEdited = true;
                     }
                     ReadFile = OpenSQLFile.FileName;
                     IsResult = true;
@@ -2598,11 +2598,11 @@ namespace SQLGeneration {
             //SQLをファイルから読み込み
             
             bool IsClearList = false;
-            string readdate;
+            string readfile;
             // An append becomes the current file only when no file name was set yet.
-            if (AddCommand2ListBox(IsClearList,out readdate) && Filename == "") {
-                Filename = readdate;
-                SqlFileName.Text = readdate;
+            if (AddCommand2ListBox(IsClearList,out readfile) && Filename == "") {
+                Filename = readfile;
+                SqlFileName.Text = readfile;
             }
         }
 
@@ -2687,12 +2687,12 @@ namespace SQLGeneration {
                     }
                     sr.Close();
                 }
-                if (Filename == "" && !HasBeeEdited) {
+                if (Filename == "" && !HasBeenEdited) {
                     Filename = SQLFiles[0];
                     SqlFileName.Text = Filename;
-                    HasBeeEdited = false;
+                    HasBeenEdited = false;
                 } else {
-                    HasBeeEdited = true;
+                    HasBeenEdited = true;
                 }
             }
         }
@@ -2815,11 +2815,11 @@ namespace SQLGeneration {
                 // only, so a bare editor name is left to the shell to find.
                 if ((fl.Exists || Path.GetFileName(EditorEXE) == EditorEXE) && listBoxCommand.Items.Count > 0) {
                     string tmpFilename = Filename;
-                    bool tmpflag = HasBeeEdited;
+                    bool tmpflag = HasBeenEdited;
                     Filename = StartDir + "\\$SQLGenerationTemp.sql";
                     menuItem3_Click(sender, e);
                     Filename = tmpFilename;
-                    HasBeeEdited = tmpflag;
+                    HasBeenEdited = tmpflag;
 
                     fl = new FileInfo(StartDir + "\\$SQLGenerationTemp.sql");
                     if (fl.Exists) {
@@ -2860,11 +2860,11 @@ namespace SQLGeneration {
 
         private void menuItemSetEditor_Click(object sender, System.EventArgs e)
         {
-            OpenFileDialog SpecfiyEditor = new System.Windows.Forms.OpenFileDialog();
-            SpecfiyEditor.DefaultExt = "exe";
-            SpecfiyEditor.Filter = "Editorﾌｧｲﾙ|*.exe";
-            if (SpecfiyEditor.ShowDialog() == DialogResult.OK) {
-                EditorEXE = SpecfiyEditor.FileName;
+            OpenFileDialog SpecifyEditor = new System.Windows.Forms.OpenFileDialog();
+            SpecifyEditor.DefaultExt = "exe";
+            SpecifyEditor.Filter = "Editorﾌｧｲﾙ|*.exe";
+            if (SpecifyEditor.ShowDialog() == DialogResult.OK) {
+                EditorEXE = SpecifyEditor.FileName;
             }
 
         }
@@ -2916,7 +2916,7 @@ namespace SQLGeneration {
                                     listBoxCommand.Items.Clear();
                                     MarkList.Clear();
                                     ReadSqlToList(ref EditingFileName);
-                                    HasBeeEdited = true;
+                                    HasBeenEdited = true;
                                     listBoxCommand.Show();
                                 }
                             }
@@ -2974,11 +2974,11 @@ namespace SQLGeneration {
         private void menuItemWrite2XML_Click(object sender, System.EventArgs e)
         {
             if (comboBoxProcessed.Items.Count > 0) {
-                SaveFileDialog OpenXMLFile = new System.Windows.Forms.SaveFileDialog();
-                OpenXMLFile.DefaultExt = "xml";
-                OpenXMLFile.Filter = "XMLﾌｧｲﾙ|*.xml";
-                if (OpenXMLFile.ShowDialog() == DialogResult.OK) {
-                    getDatads.WriteXml(OpenXMLFile.FileName, XmlWriteMode.IgnoreSchema);
+                SaveFileDialog SaveXMLFile = new System.Windows.Forms.SaveFileDialog();
+                SaveXMLFile.DefaultExt = "xml";
+                SaveXMLFile.Filter = "XMLﾌｧｲﾙ|*.xml";
+                if (SaveXMLFile.ShowDialog() == DialogResult.OK) {
+                    getDatads.WriteXml(SaveXMLFile.FileName, XmlWriteMode.IgnoreSchema);
                 }
             } else {
                 MessageBox.Show(this, "DataSetに何もありません", "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -2990,9 +2990,9 @@ namespace SQLGeneration {
         /// </summary>
         private void buttonListItemUp_Click(object sender, System.EventArgs e)
         {
-            int LisN = listBoxCommand.SelectedItems.Count;
+            int SelCount = listBoxCommand.SelectedItems.Count;
 
-            if (LisN == 1) {
+            if (SelCount == 1) {
                 System.Windows.Forms.ListBox.SelectedIndexCollection SelectIndexList = listBoxCommand.SelectedIndices;
                 int ListIndex = SelectIndexList[0];
                 if (ListIndex > 0) {
@@ -3004,7 +3004,7 @@ namespace SQLGeneration {
                     object tmpMark = MarkList[ListIndex];
                     MarkList[ListIndex] = MarkList[ListIndex - 1];
                     MarkList[ListIndex - 1] = tmpMark;
-                    HasBeeEdited = true;
+                    HasBeenEdited = true;
                 }
             } else {
                 MessageBox.Show(this, "移動したいSQL文１つを選択して下さい", "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -3019,9 +3019,9 @@ namespace SQLGeneration {
         /// </summary>
         private void buttonListitemDown_Click(object sender, System.EventArgs e)
         {
-            int LisN = listBoxCommand.SelectedItems.Count;
+            int SelCount = listBoxCommand.SelectedItems.Count;
 
-            if (LisN == 1) {
+            if (SelCount == 1) {
                 System.Windows.Forms.ListBox.SelectedIndexCollection SelectIndexList = listBoxCommand.SelectedIndices;
                 int ListIndex = SelectIndexList[0];
                 if (ListIndex + 1 < listBoxCommand.Items.Count) {
@@ -3033,7 +3033,7 @@ namespace SQLGeneration {
                     object tmpMark = MarkList[ListIndex];
                     MarkList[ListIndex] = MarkList[ListIndex + 1];
                     MarkList[ListIndex + 1] = tmpMark;
-                    HasBeeEdited = true;
+                    HasBeenEdited = true;
                 }
             } else {
                 MessageBox.Show(this, "移動したいSQL文１つを選択して下さい", "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -3191,18 +3191,18 @@ namespace SQLGeneration {
         /// </summary>
         private void listBoxCommand_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e) {
             e.DrawBackground();
-            Brush myanyone = Brushes.Black;
+            Brush textBrush = Brushes.Black;
 
             // The list can ask to draw index -1 when it is empty; nothing is drawn then.
             if (e.Index >= 0) {
                 // An item that has no MarkList entry yet is drawn unmarked; the entry added
                 // next is always false.
                 if (e.Index < MarkList.Count && (bool)MarkList[e.Index] == true) {
-                    myanyone = Brushes.Red;
+                    textBrush = Brushes.Red;
                 } else if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
-                    myanyone = SystemBrushes.HighlightText;
+                    textBrush = SystemBrushes.HighlightText;
                 }
-                e.Graphics.DrawString(listBoxCommand.Items[e.Index].ToString(), e.Font, myanyone, e.Bounds, StringFormat.GenericDefault);
+                e.Graphics.DrawString(listBoxCommand.Items[e.Index].ToString(), e.Font, textBrush, e.Bounds, StringFormat.GenericDefault);
                 e.DrawFocusRectangle();
             }
 

@@ -185,7 +185,7 @@ namespace SQLGeneration.Tests {
                 Add(host, "select 0");
                 DataObject data = new DataObject(DataFormats.FileDrop, new[] { dropped });
                 host.Call("listBoxCommand_DragDrop", host.Form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
-                Assert.True(host.Get<bool>("HasBeeEdited"));
+                Assert.True(host.Get<bool>("HasBeenEdited"));
                 Assert.Equal("", host.Text("SqlFileName"));
             }
         }
