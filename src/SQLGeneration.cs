@@ -218,7 +218,7 @@ namespace SQLGeneration {
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.Button buttonClearHistory;
-        private System.Windows.Forms.Button buttonExeImedinata;
+        private System.Windows.Forms.Button buttonExeImmediate;
         private System.Windows.Forms.CheckBox checkBoxEXEAndAdd2List;
         private System.Windows.Forms.GroupBox groupBoxResult;
         private System.Windows.Forms.MenuItem menuItem11;
@@ -234,7 +234,7 @@ namespace SQLGeneration {
         private System.Windows.Forms.MenuItem menuItemHighLevel;
         private System.Windows.Forms.MenuItem menuItemAutoSave;
         private System.Windows.Forms.MenuItem menuItemAutoRead;
-        private System.Windows.Forms.MenuItem menuItemRaedXML2Gdir;
+        private System.Windows.Forms.MenuItem menuItemReadXML2Grid;
         private System.Windows.Forms.MenuItem menuItemWrite2XML;
         private System.Windows.Forms.Label labelCommandState;
         private System.Windows.Forms.Button buttonListItemUp;
@@ -254,9 +254,9 @@ namespace SQLGeneration {
         private System.Windows.Forms.MenuItem menuItem17;
         private System.Windows.Forms.MenuItem menuItem18;
         private System.Windows.Forms.MenuItem menuItemConnectServer;
-        private System.Windows.Forms.MenuItem menuItemCutConection;
+        private System.Windows.Forms.MenuItem menuItemCutConnection;
         private System.Windows.Forms.ContextMenu contextMenu2;
-        private System.Windows.Forms.MenuItem MarkCurentLine;
+        private System.Windows.Forms.MenuItem MarkCurrentLine;
         private System.Windows.Forms.MenuItem UnMarkCurrentLine;
         private System.Windows.Forms.MenuItem ClearAllMark;
         private System.Windows.Forms.MenuItem Jump2Front;
@@ -284,7 +284,7 @@ namespace SQLGeneration {
             this.menuItem15 = new System.Windows.Forms.MenuItem();
             this.menuItemEditByEditor = new System.Windows.Forms.MenuItem();
             this.menuItemSetEditor = new System.Windows.Forms.MenuItem();
-            this.MarkCurentLine = new System.Windows.Forms.MenuItem();
+            this.MarkCurrentLine = new System.Windows.Forms.MenuItem();
             this.UnMarkCurrentLine = new System.Windows.Forms.MenuItem();
             this.ClearAllMark = new System.Windows.Forms.MenuItem();
             this.Jump2Front = new System.Windows.Forms.MenuItem();
@@ -292,7 +292,7 @@ namespace SQLGeneration {
             this.comboBoxCommandList = new System.Windows.Forms.ComboBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.checkBoxEXEAndAdd2List = new System.Windows.Forms.CheckBox();
-            this.buttonExeImedinata = new System.Windows.Forms.Button();
+            this.buttonExeImmediate = new System.Windows.Forms.Button();
             this.label6 = new System.Windows.Forms.Label();
             this.groupBox6 = new System.Windows.Forms.GroupBox();
             this.button1 = new System.Windows.Forms.Button();
@@ -337,7 +337,7 @@ namespace SQLGeneration {
             this.menuItem17 = new System.Windows.Forms.MenuItem();
             this.menuItem18 = new System.Windows.Forms.MenuItem();
             this.menuItemConnectServer = new System.Windows.Forms.MenuItem();
-            this.menuItemCutConection = new System.Windows.Forms.MenuItem();
+            this.menuItemCutConnection = new System.Windows.Forms.MenuItem();
             this.menuItem5 = new System.Windows.Forms.MenuItem();
             this.menuItemHelp = new System.Windows.Forms.MenuItem();
             this.menuItem6 = new System.Windows.Forms.MenuItem();
@@ -345,7 +345,7 @@ namespace SQLGeneration {
             this.dataGrid1 = new System.Windows.Forms.DataGrid();
             this.contextMenu1 = new System.Windows.Forms.ContextMenu();
             this.menuItem8 = new System.Windows.Forms.MenuItem();
-            this.menuItemRaedXML2Gdir = new System.Windows.Forms.MenuItem();
+            this.menuItemReadXML2Grid = new System.Windows.Forms.MenuItem();
             this.menuItemWrite2XML = new System.Windows.Forms.MenuItem();
             this.menuItemRecoverCursor = new System.Windows.Forms.MenuItem();
             this.label1 = new System.Windows.Forms.Label();
@@ -424,7 +424,7 @@ namespace SQLGeneration {
                 this.menuItemListCopy,
                 this.menuItemListAllSel,
                 this.menuItem15,
-                this.MarkCurentLine,
+                this.MarkCurrentLine,
                 this.UnMarkCurrentLine,
                 this.ClearAllMark,
                 this.Jump2Front,
@@ -465,12 +465,12 @@ namespace SQLGeneration {
             this.menuItemSetEditor.Text = "Edi&tor設定";
             this.menuItemSetEditor.Click += new System.EventHandler(this.menuItemSetEditor_Click);
             // 
-            // MarkCurentLine
+            // MarkCurrentLine
             // 
-            this.MarkCurentLine.Enabled = false;
-            this.MarkCurentLine.Index = 3;
-            this.MarkCurentLine.Text = "選択行&Mark";
-            this.MarkCurentLine.Click += new System.EventHandler(this.MarkCurentLine_Click);
+            this.MarkCurrentLine.Enabled = false;
+            this.MarkCurrentLine.Index = 3;
+            this.MarkCurrentLine.Text = "選択行&Mark";
+            this.MarkCurrentLine.Click += new System.EventHandler(this.MarkCurrentLine_Click);
             // 
             // UnMarkCurrentLine
             // 
@@ -513,7 +513,7 @@ namespace SQLGeneration {
             // 
             this.groupBox1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.groupBox1.Controls.Add(this.checkBoxEXEAndAdd2List);
-            this.groupBox1.Controls.Add(this.buttonExeImedinata);
+            this.groupBox1.Controls.Add(this.buttonExeImmediate);
             this.groupBox1.Controls.Add(this.label6);
             this.groupBox1.Controls.Add(this.groupBox6);
             this.groupBox1.Controls.Add(this.checkBox1);
@@ -548,15 +548,15 @@ namespace SQLGeneration {
             this.checkBoxEXEAndAdd2List.Text = "即実行したSQL文を一覧に追加(&M)";
             this.toolTip1.SetToolTip(this.checkBoxEXEAndAdd2List, "即実行ともに一覧に追加");
             // 
-            // buttonExeImedinata
+            // buttonExeImmediate
             // 
-            this.buttonExeImedinata.Location = new System.Drawing.Point(464, 13);
-            this.buttonExeImedinata.Name = "buttonExeImedinata";
-            this.buttonExeImedinata.Size = new System.Drawing.Size(80, 24);
-            this.buttonExeImedinata.TabIndex = 4;
-            this.buttonExeImedinata.Text = "即実行(&J)";
-            this.toolTip1.SetToolTip(this.buttonExeImedinata, "SQL文を即実行");
-            this.buttonExeImedinata.Click += new System.EventHandler(this.buttonExeImedinata_Click);
+            this.buttonExeImmediate.Location = new System.Drawing.Point(464, 13);
+            this.buttonExeImmediate.Name = "buttonExeImmediate";
+            this.buttonExeImmediate.Size = new System.Drawing.Size(80, 24);
+            this.buttonExeImmediate.TabIndex = 4;
+            this.buttonExeImmediate.Text = "即実行(&J)";
+            this.toolTip1.SetToolTip(this.buttonExeImmediate, "SQL文を即実行");
+            this.buttonExeImmediate.Click += new System.EventHandler(this.buttonExeImmediate_Click);
             // 
             // label6
             // 
@@ -980,7 +980,7 @@ namespace SQLGeneration {
                 this.menuItem17,
                 this.menuItem18,
                 this.menuItemConnectServer,
-                this.menuItemCutConection});
+                this.menuItemCutConnection});
             this.menuItem14.Text = "ログイン情報履歴(&N)";
             // 
             // menuItem16
@@ -1008,11 +1008,11 @@ namespace SQLGeneration {
             this.menuItemConnectServer.Text = "接続(&C)";
             this.menuItemConnectServer.Click += new System.EventHandler(this.menuItemConnectServer_Click);
             // 
-            // menuItemCutConection
+            // menuItemCutConnection
             // 
-            this.menuItemCutConection.Index = 4;
-            this.menuItemCutConection.Text = "切断(&X)";
-            this.menuItemCutConection.Click += new System.EventHandler(this.menuItemCutConection_Click);
+            this.menuItemCutConnection.Index = 4;
+            this.menuItemCutConnection.Text = "切断(&X)";
+            this.menuItemCutConnection.Click += new System.EventHandler(this.menuItemCutConnection_Click);
             // 
             // menuItem5
             // 
@@ -1063,7 +1063,7 @@ namespace SQLGeneration {
             // 
             this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                 this.menuItem8,
-                this.menuItemRaedXML2Gdir,
+                this.menuItemReadXML2Grid,
                 this.menuItemWrite2XML,
                 this.menuItemRecoverCursor});
             // 
@@ -1074,11 +1074,11 @@ namespace SQLGeneration {
             this.menuItem8.Text = "&Copy";
             this.menuItem8.Click += new System.EventHandler(this.menuItem8_Click);
             // 
-            // menuItemRaedXML2Gdir
+            // menuItemReadXML2Grid
             // 
-            this.menuItemRaedXML2Gdir.Index = 0;
-            this.menuItemRaedXML2Gdir.Text = "XMLﾌｧｲﾙ読み込み(&R)";
-            this.menuItemRaedXML2Gdir.Click += new System.EventHandler(this.menuItemRaedXML2Gdir_Click);
+            this.menuItemReadXML2Grid.Index = 0;
+            this.menuItemReadXML2Grid.Text = "XMLﾌｧｲﾙ読み込み(&R)";
+            this.menuItemReadXML2Grid.Click += new System.EventHandler(this.menuItemReadXML2Grid_Click);
             // 
             // menuItemWrite2XML
             // 
@@ -1937,7 +1937,7 @@ namespace SQLGeneration {
         /// Builds the statement from the box and runs it at once. On success it can also add the
         /// statement to the list, which rebuilds it from the box text again.
         /// </summary>
-        private void buttonExeImedinata_Click(object sender, System.EventArgs e)
+        private void buttonExeImmediate_Click(object sender, System.EventArgs e)
         {
             if (PasswardName.Text == "" || UserName.Text == "" || DataBasename.Text == "") {
                 MessageBox.Show(this, "UserIDかDataBase名かPasswardを入力していません", "エラーメッセージ", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -2455,7 +2455,7 @@ namespace SQLGeneration {
         /// </summary>
         private void SQLGeneration_Closed(object sender, System.EventArgs e)
         {
-            menuItemCutConection_Click(sender, e);
+            menuItemCutConnection_Click(sender, e);
 
             string KeyWordFile = StartDir + "\\KeyWordFile.ini";
             System.IO.StreamWriter SW = new System.IO.StreamWriter(KeyWordFile, false, Encoding.GetEncoding("Shift-JIS")); 
@@ -2776,7 +2776,7 @@ namespace SQLGeneration {
         /// Ends the session, asking to commit or roll back pending DML; there is no cancel here.
         /// Does nothing when no session is open.
         /// </summary>
-        private void menuItemCutConection_Click(object sender, System.EventArgs e)
+        private void menuItemCutConnection_Click(object sender, System.EventArgs e)
         {
             if (Isconnecting == true) {
                 if (NeedCommitFlag == true) {
@@ -2949,7 +2949,7 @@ namespace SQLGeneration {
         /// Reads XML into the existing result DataSet and lists each table in the result history.
         /// The first table in the DataSet is the one shown.
         /// </summary>
-        private void menuItemRaedXML2Gdir_Click(object sender, System.EventArgs e)
+        private void menuItemReadXML2Grid_Click(object sender, System.EventArgs e)
         {
             OpenFileDialog OpenXMLFile = new System.Windows.Forms.OpenFileDialog();
             OpenXMLFile.DefaultExt = "xml";
@@ -3149,7 +3149,7 @@ namespace SQLGeneration {
 
         }
 
-        private void MarkCurentLine_Click(object sender, System.EventArgs e) {
+        private void MarkCurrentLine_Click(object sender, System.EventArgs e) {
             int SetMarkCount = listBoxCommand.SelectedIndices.Count;
             for (int index = 0; index < SetMarkCount; index++) {
                 MarkList[listBoxCommand.SelectedIndices[index]] =true;
@@ -3177,10 +3177,10 @@ namespace SQLGeneration {
                 ClearAllMark.Enabled = false;
             }
             if (listBoxCommand.SelectedIndices.Count > 0) {
-                MarkCurentLine.Enabled = true;
+                MarkCurrentLine.Enabled = true;
                 UnMarkCurrentLine.Enabled = true;
             } else {
-                MarkCurentLine.Enabled = false;
+                MarkCurrentLine.Enabled = false;
                 UnMarkCurrentLine.Enabled = false;
             }
         }

@@ -21,7 +21,7 @@ namespace SQLGeneration.Tests {
             using (FormHost host = new FormHost()) {
                 host.Type("UserName", "sqlgen");
                 host.Type("DataBasename", "sqlgen");
-                foreach (string handler in new[] { "buttonGetTableList_Click", "buttonExeImedinata_Click", "buttonEXESQL_Click" }) {
+                foreach (string handler in new[] { "buttonGetTableList_Click", "buttonExeImmediate_Click", "buttonEXESQL_Click" }) {
                     host.Click(handler);
                     Assert.Equal("エラーメッセージ:UserIDかDataBase名かPasswardを入力していません", host.LastBox);
                 }

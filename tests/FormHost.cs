@@ -92,7 +92,7 @@ namespace SQLGeneration.Tests {
         /// <summary>Types a statement into the SQL box and runs it with 即実行.</summary>
         public void Run(string sql) {
             Type("CommandContent", sql);
-            Click("buttonExeImedinata_Click");
+            Click("buttonExeImmediate_Click");
         }
 
         /// <summary>

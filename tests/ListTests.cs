@@ -60,7 +60,7 @@ namespace SQLGeneration.Tests {
                 Assert.StartsWith("エラーメッセージ:ListBoxで変更したいコマンドを選択してから", host.LastBox);
                 Add(host, "select a", "select b", "select c");
                 Select(host, 1);
-                host.Call("MarkCurentLine_Click", host.Form, EventArgs.Empty);
+                host.Call("MarkCurrentLine_Click", host.Form, EventArgs.Empty);
                 host.Type("CommandContent", "select B2");
                 host.Click("SetToTextBox_Click");
                 Assert.Equal(new[] { "select a;", "select B2;", "select c;" }, Items(host));
@@ -83,7 +83,7 @@ namespace SQLGeneration.Tests {
                 host.Click("buttonListitemDown_Click");
                 Assert.Equal("エラーメッセージ:移動したいSQL文１つを選択して下さい", host.LastBox);
                 Select(host, 0);
-                host.Call("MarkCurentLine_Click", host.Form, EventArgs.Empty);
+                host.Call("MarkCurrentLine_Click", host.Form, EventArgs.Empty);
                 host.Click("buttonListitemDown_Click");
                 host.Click("buttonListitemDown_Click");
                 host.Click("buttonListitemDown_Click");
@@ -116,9 +116,9 @@ namespace SQLGeneration.Tests {
             using (FormHost host = new FormHost()) {
                 Add(host, "a", "b", "c", "d", "e");
                 Select(host, 1, 3);
-                host.Call("MarkCurentLine_Click", host.Form, EventArgs.Empty);
+                host.Call("MarkCurrentLine_Click", host.Form, EventArgs.Empty);
                 Select(host, 4);
-                host.Call("MarkCurentLine_Click", host.Form, EventArgs.Empty);
+                host.Call("MarkCurrentLine_Click", host.Form, EventArgs.Empty);
                 host.Call("UnMarkCurrentLine_Click", host.Form, EventArgs.Empty);
                 Assert.Equal(new[] { false, true, false, true, false }, Marks(host));
                 host.Call("listBoxCommand_KeyDown", host.Form, new KeyEventArgs(Keys.F6));

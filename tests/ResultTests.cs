@@ -73,7 +73,7 @@ namespace SQLGeneration.Tests {
             }
             using (FormHost host = new FormHost()) {
                 host.Answers.Enqueue(xml);
-                host.Click("menuItemRaedXML2Gdir_Click");
+                host.Click("menuItemReadXML2Grid_Click");
                 Assert.Equal(Rows, host.Get<DataGrid>("dataGrid1").CaptionText);
                 Assert.Single(host.Get<ComboBox>("comboBoxProcessed").Items);
                 Assert.Equal(new object[] { "2", "ink" }, host.Shown.Rows[1].ItemArray);
